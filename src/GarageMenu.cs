@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using TMPro;
 
 /// <summary>
