@@ -191,6 +191,7 @@ public class MainMenuManager : MonoBehaviour
             PlayGamesPlatform.Activate();
             Social.localUser.Authenticate((bool success) =>
             {
+                SignInCallback(success);
                 if (success)
                 {
                     SigninButton.SetActive(false);

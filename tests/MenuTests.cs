@@ -58,12 +58,14 @@ public class MenuTests
     {
         Fresh();
         Open("MenuScene");
-        Assert.DoesNotContain("Achievements of", Output("ShowAchievements"));
+        string shown = Output("ShowAchievements");
+        Assert.Contains("Sign-in failed", shown);
+        Assert.DoesNotContain("Achievements of", shown);
         Assert.Equal("Sign In Failed", Get<TextMeshProUGUI>("UserNameText").text);
 
         Fresh("Ann", "CgkIi42LlP4TEAIQCA");
         Open("MenuScene");
-        string shown = Output("ShowAchievements", "ShowLeaderBoard");
+        shown = Output("ShowAchievements", "ShowLeaderBoard");
         Assert.Contains("Achievements of Ann: CgkIi42LlP4TEAIQPQ, CgkIi42LlP4TEAIQCA", shown);
         Assert.Contains("Leaderboards of Ann", shown);
     }
@@ -74,7 +76,9 @@ public class MenuTests
         Fresh();
         Open("MenuScene");
         Environment.SetEnvironmentVariable("PLAYGAMES_USER", "Ann");
-        Assert.Contains("Leaderboard CgkIi42LlP4TEAIQAw of Ann", Output("ShowLeaderBoard"));
+        string shown = Output("ShowLeaderBoard");
+        Assert.Contains("Signed in!", shown);
+        Assert.Contains("Leaderboard CgkIi42LlP4TEAIQAw of Ann", shown);
         Assert.True(Get<MainMenuManager>("MainMenu").signedin);
     }
 
