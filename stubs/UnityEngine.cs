@@ -383,12 +383,14 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
-            public float wait;
+            public double due;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<GameObject> destroyed = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
+        /// <summary>Scaled seconds since the host started; routines resume once it reaches their due time.</summary>
+        static double clock;
         internal static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static AsyncOperation loading;
         static bool building;
@@ -413,6 +415,7 @@ namespace UnityEngine
         public static void Step()
         {
             Time.deltaTime = Time.timeScale / 60f;
+            clock += Time.deltaTime;
             List<MonoBehaviour> live = Live().ToList();
             foreach (MonoBehaviour b in live)
                 if (!b.started && IsLive(b))
@@ -425,10 +428,7 @@ namespace UnityEngine
             foreach (Rigidbody rb in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
                 rb.transform.position += rb.velocity * Time.deltaTime;
             foreach (Routine r in routines.ToList())
-            {
-                r.wait -= Time.deltaTime;
-                if (!r.owner.gameObject.inScene || (r.wait < 1e-4f && !Advance(r))) routines.Remove(r);
-            }
+                if (!r.owner.gameObject.inScene || (clock >= r.due && !Advance(r))) routines.Remove(r);
             if (loading != null)
             {
                 if (loading.progress < 0.9f) loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
@@ -490,7 +490,7 @@ namespace UnityEngine
         static bool Advance(Routine r)
         {
             if (!r.body.MoveNext()) return false;
-            r.wait = r.body.Current is WaitForSeconds w ? w.seconds : 0f;
+            r.due = clock + (r.body.Current is WaitForSeconds w ? w.seconds : 0f);
             return true;
         }
     }
