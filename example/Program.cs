@@ -41,8 +41,8 @@ public static class Host
                 UnityEngine.Object.Destroy(trigger);
                 break;
             case "fall":
-                Vector3 at = Player().transform.position;
-                Player().transform.position = new Vector3(at.x, -5, at.z);
+                Transform fallen = Player().transform;
+                fallen.position = new Vector3(fallen.position.x, -5, fallen.position.z);
                 break;
             default: Tap(words[0], words.Length > 1 ? words[1] : null); break;
         }
