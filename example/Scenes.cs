@@ -166,7 +166,7 @@ public static class Scenes
         grass.GreenMaterial1 = new Material();
         grass.GreenMaterial1StartColour = new Color(0, 0.4f, 0, 1);
         grass.GreenMaterial1EndColour = new Color(0.4f, 1, 0, 1);
-        grass.Speed = 30;
+        grass.Speed = 2;
     }
 
     static GameObject Car(string name, GameObject crashEffects)

@@ -332,15 +332,15 @@ public class GarageMenu : MonoBehaviour
 
     /// <summary>
     /// Loads achievement states asynchronously and maps each known id to a fixed slot; UnlockCars
-    /// runs only inside the callback, once the data exists.
+    /// runs only inside the callback, once the load answers.
     /// </summary>
     public void AchievementCycle()
     {
         Debug.Log("AchievementCycle");
         Social.LoadAchievements(achievements =>
         {
-            // With no achievements returned, Achieved keeps its previous values and no unlock pass
-            // runs.
+            // With no achievements returned, Achieved keeps its previous values; the unlock pass
+            // below still runs, so saved flags open their cars.
             if (achievements.Length > 0)
             {
                // Starting from a fresh array drops stale results, so ids missing from this load
@@ -428,8 +428,8 @@ foreach (IAchievement achievement in achievements)
     }
 }
 
-UnlockCars();
             }
+            UnlockCars();
         });
     }
 

@@ -13,6 +13,8 @@ public class MainMenuManager : MonoBehaviour
     public GameObject SigninButton;
     public GameObject SigninSplash;
     public bool signedin;
+    // Set by a press that has to sign in first; SignIn's callback runs it once the answer is in.
+    System.Action afterSignIn;
     public GameObject OptionScreen;
     public Slider MainAudioSlider;
     AudioSource MainMenuMusic;
@@ -68,8 +70,8 @@ public class MainMenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The check after SignIn runs before the async sign-in finishes, so a first attempt usually
-    /// lands in the failure branch; a later press, after the callback, succeeds.
+    /// Signed out, the check waits for the async sign-in's answer, so a first press opens the
+    /// achievements once the sign-in succeeds.
     /// </summary>
     public void ShowAchievements()
     {
@@ -94,20 +96,23 @@ public class MainMenuManager : MonoBehaviour
         }
         else
         {
-            SignIn();
-            if (Social.localUser.authenticated == true)
+            afterSignIn = () =>
             {
-                SigninSplash.SetActive(false);
+                if (Social.localUser.authenticated == true)
+                {
+                    SigninSplash.SetActive(false);
 
-                Social.ShowAchievementsUI();
-                signedin = true;
-            }
-            else
-            {
-                UserNameText.text = "Sign In Failed";
-                SigninSplash.SetActive(false);
-                signedin = false;
-            }
+                    Social.ShowAchievementsUI();
+                    signedin = true;
+                }
+                else
+                {
+                    UserNameText.text = "Sign In Failed";
+                    SigninSplash.SetActive(false);
+                    signedin = false;
+                }
+            };
+            SignIn();
         }
     }
 
@@ -133,22 +138,25 @@ public class MainMenuManager : MonoBehaviour
         }
         else
         {
-            SignIn();
-            if (Social.localUser.authenticated == true)
+            afterSignIn = () =>
             {
-                SigninSplash.SetActive(false);
+                if (Social.localUser.authenticated == true)
+                {
+                    SigninSplash.SetActive(false);
 
-                // This path opens one given leaderboard, while the signed-in path opens the
-                // general leaderboard view.
-                PlayGamesPlatform.Instance.ShowLeaderboardUI("CgkIi42LlP4TEAIQAw");
-                signedin = true;
-            }
-            else
-            {
-                UserNameText.text = "Sign In Failed";
-                SigninSplash.SetActive(false);
-                signedin = false;
-            }
+                    // This path opens one given leaderboard, while the signed-in path opens the
+                    // general leaderboard view.
+                    PlayGamesPlatform.Instance.ShowLeaderboardUI("CgkIi42LlP4TEAIQAw");
+                    signedin = true;
+                }
+                else
+                {
+                    UserNameText.text = "Sign In Failed";
+                    SigninSplash.SetActive(false);
+                    signedin = false;
+                }
+            };
+            SignIn();
         }
     }
     public void SignInCallback(bool success)
@@ -170,7 +178,7 @@ public class MainMenuManager : MonoBehaviour
     }
     /// <summary>
     /// Shows a splash during async sign-in; the callback hides it and sets signedin, so signedin
-    /// only turns true once authentication succeeds.
+    /// only turns true once authentication succeeds, then runs a press that waited on it.
     /// </summary>
     public void SignIn()
     {
@@ -211,6 +219,8 @@ public class MainMenuManager : MonoBehaviour
                     signedin = false;
                     UserNameText.text = "Sign In Failed";
                 }
+                afterSignIn?.Invoke();
+                afterSignIn = null;
             });
         }
     }

@@ -16,9 +16,9 @@ public class MaterialColourShift : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Sin of speed times frame time, not elapsed time, so the colour follows frame length
-        // rather than cycling over time; negative values clamp to the start colour.
-        GreenMaterial1.color = Color.Lerp(GreenMaterial1StartColour, GreenMaterial1EndColour, Mathf.Sin(Speed * Time.smoothDeltaTime));
+        // Sin of speed times elapsed time, so the colour cycles over time; negative values clamp
+        // to the start colour.
+        GreenMaterial1.color = Color.Lerp(GreenMaterial1StartColour, GreenMaterial1EndColour, Mathf.Sin(Speed * Time.time));
         CurrentColour = GreenMaterial1.color;
     }
 

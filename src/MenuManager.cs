@@ -24,6 +24,8 @@ public class MenuManager : MonoBehaviour
     public int RestartCount;
     public int AdCount;
     public int AdLimit;
+    // A view asked for before sign-in; LoginUser's callback shows it once the sign-in succeeds.
+    System.Action afterLogin;
     public TextMeshProUGUI MusicSliderValueText;
     public TextMeshProUGUI AudioEffectsSliderValueText;
     public TextMeshProUGUI VisibilitySliderValueText;
@@ -280,7 +282,8 @@ public class MenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// LoginUser is async, so the check right after it only passes when already signed in.
+    /// LoginUser is async, so the check right after it only passes when already signed in;
+    /// otherwise the view waits for LoginUser's callback.
     /// </summary>
     public void Achievements()
     {
@@ -291,7 +294,7 @@ public class MenuManager : MonoBehaviour
         }
         else
         {
-
+            afterLogin = Social.ShowAchievementsUI;
         }
     }
     public void LeaderBoard()
@@ -303,7 +306,7 @@ public class MenuManager : MonoBehaviour
         }
         else
         {
-
+            afterLogin = Social.ShowLeaderboardUI;
         }
     }
     public void LoginUser()
@@ -329,11 +332,13 @@ public class MenuManager : MonoBehaviour
                      {
                          Debug.Log("ReportProgress: " + successach);
                      });
+                    afterLogin?.Invoke();
                 }
                 else
                 {
                     Debug.Log("Authentication failed");
                 }
+                afterLogin = null;
             });
         }
     }

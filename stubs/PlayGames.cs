@@ -2,7 +2,7 @@
 // no account on this machine: Authenticate, after Activate, answers true only when the environment variable
 // PLAYGAMES_USER names a player. Signed in, ReportProgress(id, 100) completes that achievement, and LoadAchievements
 // gives those plus the completed ids listed in PLAYGAMES_ACHIEVEMENTS (comma-separated). The UIs print what they
-// would show. Callbacks answer at once.
+// would show. Authenticate answers later in the frame, as sign-in is asynchronous; the other callbacks answer at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,13 +25,13 @@ namespace UnityEngine.SocialPlatforms
         public string id => userName;
         public bool underage => false;
 
-        public void Authenticate(Action<bool> callback)
+        public void Authenticate(Action<bool> callback) => Engine.answers.Add(() =>
         {
             string player = Environment.GetEnvironmentVariable("PLAYGAMES_USER");
             authenticated = PlayGamesPlatform.activated && !string.IsNullOrEmpty(player);
             userName = authenticated ? player : "";
             callback(authenticated);
-        }
+        });
     }
 }
 
@@ -77,9 +77,10 @@ namespace GooglePlayGames
 
         public void ShowLeaderboardUI(string leaderboardId) => Console.WriteLine("Leaderboard " + leaderboardId + " of " + Social.localUser.userName);
 
-        /// <summary>Host side: signs out and forgets reported progress.</summary>
+        /// <summary>Host side: signs out and forgets reported progress and sign-ins still under way.</summary>
         public static void SignOut()
         {
+            Engine.answers.Clear();
             activated = false;
             Social.localUser.authenticated = false;
             Social.reported.Clear();

@@ -249,6 +249,8 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
         public static float smoothDeltaTime => deltaTime;
+        /// <summary>Scaled seconds since the host started.</summary>
+        public static float time => (float)Engine.clock;
     }
 
     /// <summary>Saved values, kept in playerprefs.txt in the working folder.</summary>
@@ -375,7 +377,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Host side: the loaded scene's objects, scene loading, and the frame loop (Start, Update, coroutines, Invoke,
-    /// Rigidbody motion, async loads, Destroy). Awake, Start, Update and messages are found by name.
+    /// Rigidbody motion, service answers, async loads, Destroy). Awake, Start, Update and messages are found by name.
     /// </summary>
     public static class Engine
     {
@@ -390,7 +392,9 @@ namespace UnityEngine
         internal static readonly List<GameObject> destroyed = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
         /// <summary>Scaled seconds since the host started; routines resume once it reaches their due time.</summary>
-        static double clock;
+        internal static double clock;
+        /// <summary>Service replies, such as sign-in's: each runs after the routines of this frame, or of the next one.</summary>
+        internal static readonly List<Action> answers = new List<Action>();
         internal static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static AsyncOperation loading;
         static bool building;
@@ -429,6 +433,11 @@ namespace UnityEngine
                 rb.transform.position += rb.velocity * Time.deltaTime;
             foreach (Routine r in routines.ToList())
                 if (!r.owner.gameObject.inScene || (clock >= r.due && !Advance(r))) routines.Remove(r);
+            foreach (Action answer in answers.ToList())
+            {
+                answers.Remove(answer);
+                answer();
+            }
             if (loading != null)
             {
                 if (loading.progress < 0.9f) loading.progress = Math.Min(0.9f, loading.progress + 0.3f);

@@ -56,6 +56,11 @@ public class GarageTests
         Assert.Equal(5f, PlayerPrefs.GetFloat("XR"));
         Assert.Equal(5f, PlayerPrefs.GetFloat("FOX"));
         Assert.Equal(0f, PlayerPrefs.GetFloat("SPINE"));
+
+        Fresh("Ann");
+        PlayerPrefs.SetFloat("CASAWA", 5);
+        Open("CarLab");
+        Assert.Null(GameObject.Find("LockGlass3"));
     }
 
     [Theory]

@@ -58,7 +58,7 @@ public class MenuTests
     {
         Fresh();
         Open("MenuScene");
-        string shown = Output("ShowAchievements");
+        string shown = Output("ShowAchievements", "wait 0.1");
         Assert.Contains("Sign-in failed", shown);
         Assert.DoesNotContain("Achievements of", shown);
         Assert.Equal("Sign In Failed", Get<TextMeshProUGUI>("UserNameText").text);
@@ -71,15 +71,21 @@ public class MenuTests
     }
 
     [Fact]
-    public void ASignInOnTheLeaderboardTapOpensTheGameLeaderboard()
+    public void ASignInOnTheAchievementsOrLeaderboardTapOpensThemOnceItSucceeds()
     {
         Fresh();
         Open("MenuScene");
         Environment.SetEnvironmentVariable("PLAYGAMES_USER", "Ann");
-        string shown = Output("ShowLeaderBoard");
+        string shown = Output("ShowLeaderBoard", "wait 0.1");
         Assert.Contains("Signed in!", shown);
         Assert.Contains("Leaderboard CgkIi42LlP4TEAIQAw of Ann", shown);
         Assert.True(Get<MainMenuManager>("MainMenu").signedin);
+
+        Fresh();
+        Open("MenuScene");
+        Environment.SetEnvironmentVariable("PLAYGAMES_USER", "Ann");
+        Assert.Contains("Achievements of Ann", Output("ShowAchievements", "wait 0.1"));
+        Assert.Equal("Welcome Back Ann !", Get<TextMeshProUGUI>("UserNameText").text);
     }
 
     [Fact]

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using GooglePlayGames;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -216,16 +218,17 @@ public class RaceTests
     {
         Fresh();
         Open("RunnerSceneDev");
-        string shown = Output("Achievements", "LeaderBoard");
+        string shown = Output("Achievements", "LeaderBoard", "wait 0.1");
         Assert.Contains("Authentication failed", shown);
         Assert.DoesNotContain(" of ", shown);
 
         Fresh("Ann");
         Open("RunnerSceneDev");
-        shown = Output("LoginUser", "Achievements", "LeaderBoard");
+        shown = Output("Achievements", "wait 0.1");
         Assert.Contains("Username: Ann", shown);
         Assert.Contains("Achievements of Ann: CgkIi42LlP4TEAIQPQ", shown);
-        Assert.Contains("Leaderboards of Ann", shown);
+        PlayGamesPlatform.SignOut();
+        Assert.Contains("Leaderboards of Ann", Output("LeaderBoard", "wait 0.1"));
     }
 
     [Fact]
@@ -283,10 +286,17 @@ public class RaceTests
         Assert.Equal(-1f, GameObject.Find("Windmill").transform.right.z, 2);
         Assert.False(Get<Animator>("Flag").enabled);
         Assert.NotNull(GameObject.Find("FadeText"));
-        MaterialColourShift grass = Get<MaterialColourShift>("Grass");
-        Assert.InRange(grass.GreenMaterial1.color.g, grass.GreenMaterial1StartColour.g + 0.1f, grass.GreenMaterial1EndColour.g);
         Do("wait 1.1");
         Assert.True(Get<Animator>("Flag").enabled);
         Assert.Null(GameObject.Find("FadeText"));
+        MaterialColourShift grass = Get<MaterialColourShift>("Grass");
+        var greens = new List<float>();
+        for (int i = 0; i < 14; i++)
+        {
+            Do("wait 0.25");
+            greens.Add(grass.GreenMaterial1.color.g);
+        }
+        Assert.Equal(grass.GreenMaterial1StartColour.g, greens.Min());
+        Assert.InRange(greens.Max(), 0.95f, grass.GreenMaterial1EndColour.g);
     }
 }
