@@ -152,14 +152,14 @@ public class MenuManager : MonoBehaviour
             AudioEffectsSliderValueText.text = (AudioEffectsSlider.value * 100f).ToString("f0");
             VisibilitySliderValueText.text = (VisibilitySlider.value * 100f).ToString("f0");
 
-            Color exCLeftHEx = ControlExampleImageL.color;
-            Color exCRiHex = ControlExampleImageR.color;
+            Color exampleLeftColour = ControlExampleImageL.color;
+            Color exampleRightColour = ControlExampleImageR.color;
 
-            exCLeftHEx.a = VisibilitySlider.value;
-            exCRiHex.a = VisibilitySlider.value;
+            exampleLeftColour.a = VisibilitySlider.value;
+            exampleRightColour.a = VisibilitySlider.value;
 
-            ControlExampleImageR.color = exCRiHex;
-            ControlExampleImageL.color = exCLeftHEx;
+            ControlExampleImageR.color = exampleRightColour;
+            ControlExampleImageL.color = exampleLeftColour;
         }
     }
 
