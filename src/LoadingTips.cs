@@ -3,13 +3,13 @@ using UnityEngine;
 public class LoadingTips : MonoBehaviour
 {
     public GameObject[] Tips;
-    int TipActiveNUmber;
+    int TipActiveNumber;
     //Show Random tip on loading screen
     private void Awake()
     {
         // Integer Random.Range excludes the top, so any tip index can come up; an empty Tips array
         // would throw.
-        TipActiveNUmber = Random.Range(0, Tips.Length);
-        Tips[TipActiveNUmber].SetActive(true);
+        TipActiveNumber = Random.Range(0, Tips.Length);
+        Tips[TipActiveNumber].SetActive(true);
     }
 }
